@@ -12,6 +12,11 @@ namespace GenEntree.Tests
             return new MyEvent(name, "1", type, value, null);
         }
 
+        static string[] Fields(MyEvent evt)
+        {
+            return new[] { evt.nameEvt, evt.valPresenceEvt, evt.evTypeValue, evt.evtValeur };
+        }
+
         #region Jobs
 
         [Fact]
@@ -32,8 +37,8 @@ namespace GenEntree.Tests
             Assert.Equal(2, sent.Count);
             foreach (MyEvent evt in sent)
             {
-                Assert.Equal(new[] { "greenNSC", "1", "bool", "True", "10" },
-                    new[] { evt.nameEvt, evt.valPresenceEvt, evt.evTypeValue, evt.evtValeur, evt.evtElapsedTime });
+                Assert.Equal(new[] { "greenNSC", "1", "bool", "True" }, Fields(evt));
+                Assert.Equal("10", evt.evtElapsedTime);
             }
         }
 
@@ -90,8 +95,8 @@ namespace GenEntree.Tests
             List<MyEvent> events = grammaire.deserialize(grammaire.serialize(new List<MyEvent> { Evt("x", "int", "4"), Evt("y", "float", "2.5") }));
 
             Assert.Equal(2, events.Count);
-            Assert.Equal(new[] { "x", "1", "int", "4" }, new[] { events[0].nameEvt, events[0].valPresenceEvt, events[0].evTypeValue, events[0].evtValeur });
-            Assert.Equal(new[] { "y", "1", "float", "2.5" }, new[] { events[1].nameEvt, events[1].valPresenceEvt, events[1].evTypeValue, events[1].evtValeur });
+            Assert.Equal(new[] { "x", "1", "int", "4" }, Fields(events[0]));
+            Assert.Equal(new[] { "y", "1", "float", "2.5" }, Fields(events[1]));
         }
 
         [Fact]
@@ -104,8 +109,8 @@ namespace GenEntree.Tests
             output.polEnvoi1("greenNSC,1,bool,True;redEWC,0,bool,False;");
 
             Assert.Equal(2, sent.Count);
-            Assert.Equal(new[] { "greenNSC", "1", "bool", "True" }, new[] { sent[0].nameEvt, sent[0].valPresenceEvt, sent[0].evTypeValue, sent[0].evtValeur });
-            Assert.Equal(new[] { "redEWC", "0", "bool", "False" }, new[] { sent[1].nameEvt, sent[1].valPresenceEvt, sent[1].evTypeValue, sent[1].evtValeur });
+            Assert.Equal(new[] { "greenNSC", "1", "bool", "True" }, Fields(sent[0]));
+            Assert.Equal(new[] { "redEWC", "0", "bool", "False" }, Fields(sent[1]));
         }
 
         [Fact]
