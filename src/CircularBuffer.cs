@@ -42,9 +42,7 @@ namespace GenEntree
         {
             get 
             { 
-                // Recomputes length from head and tail, e.g. size 255, head 3, tail 0 gives 3;
-                // IsEmpty and IsFull read the cached length, so they only see it after this getter
-                // runs.
+                // Recomputes length from head and tail, e.g. size 255, head 3, tail 0 gives 3.
                 length =  (bufferSize + head - tail) % bufferSize;
                 return length; 
             }            
@@ -92,9 +90,9 @@ namespace GenEntree
             {
                 //Check If the buffer is full
                 if (IsFull()) throw new System.InvalidOperationException("Full Buffer!!!!!");
-                // The item is added whether or not it is null.
                 buffer.Add(evtToAdd);
                 head = NextPosition(head);
+                length++;
             }
         }
     }

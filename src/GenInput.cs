@@ -55,12 +55,10 @@ namespace GenEntree
 
         public CircularBuffer addEvent ( MyEvent evt)
         {
-            // Both branches enqueue the same value, so null events go into the buffer too.
-            if (evt == null) bufferEvent.Enqueue(null);
+            // A null event is not stored, so the loop below only reads real events.
+            if (evt == null) return bufferEvent;
             else bufferEvent.Enqueue(evt);
 
-            // Logging every entry reads co.nameEvt, so a null entry throws NullReferenceException
-            // here.
             foreach (MyEvent co in bufferEvent.evtbuffer)
             {
                 Logger.Error("EventAdded: "+co.nameEvt + " "+ co.valPresenceEvt + " " +co.evTypeValue +" " + co.evtValeur + ";");
@@ -70,7 +68,10 @@ namespace GenEntree
 
         public void polMoyenne(MyEvent evt)
         {
+            if (evt == null) return;
             CircularBuffer evtbuffer = new CircularBuffer(255);
+            // Once the shared buffer is full, its oldest event leaves it to make room.
+            if (bufferEvent.IsFull()) bufferEvent.Dequeue(bufferEvent.evtbuffer[0]);
             // The local buffer is replaced right away; the loop below reads the shared
             // bufferEvent.
             evtbuffer = addEvent(evt);
@@ -100,8 +101,8 @@ namespace GenEntree
 
                 }
             }
-                // With no float match nb is 0, and float division gives "NaN"; e.g. values 2 and 4
-                // give "3".
+                // With no float match there is no average to send; e.g. values 2 and 4 give "3".
+                if (nb == 0) return;
                 moyenne = (somme / nb).ToString();
                 // The averaged event has only a name and a value; presence and type are null, and
                 // serialize writes them as empty fields.

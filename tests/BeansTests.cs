@@ -50,9 +50,18 @@ namespace GenEntree.Tests
             input.sendData += data.Add;
 
             input.polMoyenne(Evt("t", "float", "2.5"));
+            input.polMoyenne(null);
             input.polMoyenne(Evt("t", "float", "4.5"));
 
             Assert.Equal(new[] { "t,,,2.5;", "t,,,3.5;" }, data);
+
+            // The buffer holds 254 events: the 255th and 256th push out 2.5 and 4.5.
+            for (int i = 2; i < 256; i++)
+            {
+                input.polMoyenne(Evt("t", "float", "3.5"));
+            }
+            Assert.Equal(256, data.Count);
+            Assert.Equal("t,,,3.5;", data[255]);
         }
 
         [Fact]
@@ -62,7 +71,7 @@ namespace GenEntree.Tests
             List<string> data = new List<string>();
             input.sendData += data.Add;
             MyEvent secondA = Evt("a", "int", "6");
-            CircularBuffer buffer = null;
+            CircularBuffer buffer = input.addEvent(null);
 
             foreach (MyEvent evt in new[] { Evt("a", "int", "4"), Evt("b", "int", "5"), secondA })
             {
@@ -147,7 +156,7 @@ namespace GenEntree.Tests
         #region Rules
 
         [Fact]
-        public void GenInput_policies_without_a_match_send_NaN_or_nothing()
+        public void GenInput_policies_without_a_match_send_nothing()
         {
             GenInput average = new GenInput();
             List<string> data = new List<string>();
@@ -160,7 +169,7 @@ namespace GenEntree.Tests
             occurrence.addEvent(once);
             occurrence.polOccurence(once);
 
-            Assert.Equal(new[] { "t,,,NaN;" }, data);
+            Assert.Empty(data);
         }
 
         [Fact]
@@ -219,9 +228,9 @@ namespace GenEntree.Tests
 
             buffer.Enqueue(Evt("a", "int", "1"));
             buffer.Enqueue(Evt("b", "int", "2"));
-            Assert.Equal(2, buffer.evtbufferLength);
-
             Assert.Throws<InvalidOperationException>(() => buffer.Enqueue(Evt("c", "int", "3")));
+
+            Assert.Equal(2, buffer.evtbufferLength);
         }
 
         #endregion
