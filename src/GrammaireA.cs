@@ -51,27 +51,22 @@ namespace GenEntree
             {
               List<MyEvent> listEVT = new List<MyEvent>(255);
 
-              string valeur=valformat;
-
               // The trailing ';' leaves an empty last piece, which the check below skips.
-              string[] evts = valeur.Split(';');
+              string[] evts = valformat.Split(';');
 
               foreach (string evt in evts)
               {
                   // Pieces with fewer than four comma fields throw IndexOutOfRangeException below.
                   if ((evt.Trim() != "") & (evt != "") & (evt != null))
                   {
-                      string res = evt;
-                      string[] evtsp = res.Split(',');
-                      // Field 1 is presence and field 3 is value; both are handed to MyEvent's
-                      // 4-argument constructor, whose parameters are name, type, value, presence.
+                      string[] evtsp = evt.Split(',');
                       string name = evtsp[0];
                       string typeValue = evtsp[2];
-                      string presenceValue = evtsp[3];
-                      string valeurEvt = evtsp[1];
-                      // Passed in the order (name, type, value, presence), matching that
-                      // constructor's parameter list.
-                      MyEvent newevt = new MyEvent(name, typeValue, presenceValue, valeurEvt);
+                      string valeurEvt = evtsp[3];
+                      string presenceValue = evtsp[1];
+                      // Passed in the order (name, type, value, presence), matching MyEvent's
+                      // 4-argument constructor.
+                      MyEvent newevt = new MyEvent(name, typeValue, valeurEvt, presenceValue);
 
                       Logger.Warn("eventDeserialized:" + newevt.nameEvt + " " + newevt.valPresenceEvt + " " + newevt.evTypeValue + " " + newevt.evtValeur + ";");
 
