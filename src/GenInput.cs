@@ -69,19 +69,15 @@ namespace GenEntree
         public void polMoyenne(MyEvent evt)
         {
             if (evt == null) return;
-            CircularBuffer evtbuffer = new CircularBuffer(255);
             // Once the shared buffer is full, its oldest event leaves it to make room.
             if (bufferEvent.IsFull()) bufferEvent.Dequeue(bufferEvent.evtbuffer[0]);
-            // The local buffer is replaced right away; the loop below reads the shared
-            // bufferEvent.
-            evtbuffer = addEvent(evt);
+            addEvent(evt);
                         
             List<MyEvent> listEVT = new List<MyEvent>();
             float somme = 0;
             float valeurFloat=0;
             string moyenne="";
             string valformat;
-            float moy = 0;
             int nb = 0;
 
             // evtbufferLength is computed from head and tail, which may not match how many items
@@ -124,7 +120,6 @@ namespace GenEntree
         {
             List<MyEvent> listEVT = new List<MyEvent>(255);
             int nb = 0; //nb occurence de chaque evenement
-            int point = 0;
             string valformat="";
 
             for (int i = 0; i < bufferEvent.evtbufferLength; i++)
@@ -138,7 +133,6 @@ namespace GenEntree
                     // match adds no more, since nb is then past 2.
                     if (nb==2)
                     {
-                        point+= i;
                         for (int j = 0; j < i; j++ )
                         {
                             MyEvent e= bufferEvent.evtbuffer[j];
@@ -152,16 +146,14 @@ namespace GenEntree
             }
             foreach (MyEvent c in listEVT)
             {
-                MyEvent s = c;
                 // Removes each collected event by reference, so the events before the repeat leave
                 // the buffer.
-                bufferEvent.Dequeue(s);
+                bufferEvent.Dequeue(c);
             }
             
             foreach (MyEvent c in bufferEvent.evtbuffer)
             {
-                MyEvent s = c;
-                Logger.Info("buffer: "+s.nameEvt + " " + s.valPresenceEvt + " " + s.evTypeValue + " " + s.evtValeur + ";");
+                Logger.Info("buffer: "+c.nameEvt + " " + c.valPresenceEvt + " " + c.evTypeValue + " " + c.evtValeur + ";");
             }            
 
           valformat = gramA.serialize(listEVT);
