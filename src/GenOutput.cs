@@ -15,7 +15,7 @@ namespace GenEntree
     {
             
         // creation d'un objet grammaire 
-        GrammaireA Agram = new GrammaireA();
+        GrammaireA gramA = new GrammaireA();
 
         //variable
         int x;
@@ -40,7 +40,7 @@ namespace GenEntree
             if ((s != null) & (s != ""))
             {
                 //déserialisation
-                listEVT = Agram.deserialize(s);
+                listEVT = gramA.deserialize(s);
                 Logger.Info("set_input: " + s);
                 foreach (MyEvent co in listEVT)
                 {
@@ -57,15 +57,11 @@ namespace GenEntree
 
         public void polEnvoi1(string s)
         {
-            MyEvent monEvt = new MyEvent();
-
-            List<MyEvent> pevt = new List<MyEvent>(255);
-
-            pevt = set_input(s);
+            List<MyEvent> pevt = set_input(s);
             
                 for (int i = 0; i < pevt.Count; i++)
                 {
-                     monEvt = pevt[i];
+                    MyEvent monEvt = pevt[i];
                     
                     Logger.Info("PolEnvoi1_Evt:" + monEvt.nameEvt + " " + monEvt.valPresenceEvt + " " + monEvt.evTypeValue + " " + monEvt.evtValeur + ";");
                     FireEvent_sendEvt(monEvt);
@@ -78,8 +74,7 @@ namespace GenEntree
         /// </summary>
         public void polEnvoi2 (string s)
         {
-            List<MyEvent> pevt = new List<MyEvent>(255);
-            pevt = set_input(s);
+            List<MyEvent> pevt = set_input(s);
             
             
             foreach (MyEvent co in pevt)
