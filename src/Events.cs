@@ -24,18 +24,18 @@ namespace GenEntree
         /// <summary>
         /// MyArray is exposed as a property; nothing else in this class reads it.
         /// </summary>
-        private int [] array2 = {1,3,5,7,9};
+        private int [] myArray = {1,3,5,7,9};
 
         public int [] MyArray
         {
             get
             {
-                return array2;
+                return myArray;
             }
 
             set
             {
-                array2 = value;
+                myArray = value;
             }
         }
 
